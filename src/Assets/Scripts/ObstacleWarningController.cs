@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class ObstacleWarningController : MonoBehaviour {
+	
+	public void DestroyWarning()
+	{
+		Destroy(gameObject);	
+	}
+}

@@ -1,0 +1,36 @@
+using UnityEngine;
+
+public class PauseMenuController : AbstractGameMenuController {
+	
+	void Awake () {
+		base.Awake();
+	}
+	
+	public override void MenuDismissed () {
+		gameManager.PauseMenuDismissed();
+		Destroy(gameObject);
+	}
+	
+	public override void MenuAppeared () {
+	}
+	
+	public void ResumeGame () {
+		gameManager.ResumeGame();
+	}
+	
+	public void RestartGame () {
+		gameManager.RestartGame();
+	}
+	
+	public void GoToMenu () {
+		gameManager.GoToMenu();
+	}
+	
+	public void SetMusic () {
+		Debug.Log("SetMusic game");
+	}
+	
+	public void SetSound () {
+		Debug.Log("SetSound game");
+	}
+}

@@ -1,0 +1,38 @@
+using UnityEngine;
+
+public class ShieldButtonManager : AbstractBonusButton {
+	tk2dButton rocketButton;
+	
+	void Awake () {
+		numTextName = "shields_num";
+		
+		base.Awake();
+		
+		rocketButton = GetComponentInChildren<tk2dButton>();
+		
+		rocketButton.ButtonDownEvent += new tk2dButton.ButtonHandlerDelegate(ActivateShield);
+	}
+	
+	void Start () {
+		base.Start();
+		
+		UpdateText(PersistManager.GetShields());
+	}
+	
+	public override void UpdateButton () {
+		UpdateText(heroController.ShieldsNum);
+	}
+	
+	public override void DoButtonAction () {
+	}
+	
+	public void ActivateShield (tk2dButton button) {
+		if(heroController.ShieldsNum <= 0) {
+			return;
+		}
+		
+		if(!heroController.Protected) {
+			heroController.ActivateShield();
+		}
+	}
+}
