@@ -198,7 +198,7 @@ public class CarController : AbstractSpawnedItem {
 						rocketFired = true;
 					} else {
 						tempFireRocketDelay = 0f;
-						fireRocketDelay = Utils.GetRandValueFair(periodFireRocketDelay, 7.0f);
+						fireRocketDelay = SpawnManager.GetRandValueFair(periodFireRocketDelay, 7.0f);
 					}
 				}
 			}

@@ -49,6 +49,8 @@ public abstract class AbstractSpawnedItem : MonoBehaviour {
 	protected CoinCounterManager coinCounterManager;
 
 	protected Transform flyingPointsParent;
+	protected Transform mainTransform { get { return flyingPointsParent; } set { flyingPointsParent = value; } }
+	protected Transform parentTransform { get { return flyingPointsParent; } set { flyingPointsParent = value; } }
 	
 	public void Update(){
 		if (GameManager.STATE != GameManager.GameState.GAME_PLAY)

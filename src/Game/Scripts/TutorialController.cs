@@ -12,7 +12,8 @@ public class TutorialController : MonoBehaviour {
 		TUT_3_GUN,
 		TUT_4_ROCKETS_SHIELD,
 		TUT_5,
-		TUT_PAUSE
+		TUT_PAUSE,
+		UNKNOWN = TUT_1_TILT
 	}
 
 	private GameObject tut1;

@@ -60,7 +60,7 @@ public class SpawnParams
 	}
 	
 	public static int GetRandomPositionX(){
-		return Random.Range(0,2);
+		return Random.Range(0,LANES_NUM);
 	}
 	
 	public static Vector3 GetRandomLanePosition(){
@@ -106,7 +106,7 @@ public class SpawnParams
 	}
 	
 	public static Vector3 GetRandomCoinPosition(float routeY){
-		int posIndex = Random.Range(0,2);
+		int posIndex = Random.Range(0,LANES_NUM);
 		
 		float xPos = 0;
 		if (posIndex == 0){

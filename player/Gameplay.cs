@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public static partial class Levels {
+	static void Gameplay() {
+		Camera();
+	}
+}
