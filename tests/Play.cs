@@ -51,6 +51,32 @@ public sealed class Play : IDisposable {
 		return output.ToString().Substring(from);
 	}
 
+	// From the splash to the race on the selected car, past the countdown.
+	public string StartRace() {
+		return Run("wait 1.5", "click play_button", "wait 1", "click car_choose_button", "wait 3");
+	}
+
+	// Runs frames until the condition holds, at most the given seconds of game time; false if it never did.
+	public bool RunUntil(Func<bool> condition, float seconds) {
+		for (int i = 0; i < seconds / Engine.FRAME_TIME; i++) {
+			if (condition()) {
+				return true;
+			}
+			Engine.Frame();
+		}
+		return condition();
+	}
+
+	// The active object of that name, if any.
+	public static GameObject Find(string name) {
+		foreach (GameObject go in Engine.Objects) {
+			if (go.name == name) {
+				return go;
+			}
+		}
+		return null;
+	}
+
 	public string Output { get { return output.ToString(); } }
 
 	public string Prefs { get { return File.Exists(PrefsFile) ? File.ReadAllText(PrefsFile) : ""; } }
