@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -65,6 +64,41 @@ public class RaceTests {
 			Assert.InRange(hero.position.x, 78, 80);
 			game.Run("tilt -1", "wait 2");
 			Assert.InRange(hero.position.x, 400, 402);
+		}
+	}
+
+	[Fact]
+	public void TrafficComesOnceTheRoadIsTouched() {
+		using (Play game = new Play(prefs: TUTORIAL_DONE + "shields_num=9\n")) {
+			game.StartRace();
+			Assert.DoesNotContain("[SpawnCars]", game.Run("wait 5"));
+			string output = game.Run("hold", "release");
+			HeroController hero = Play.Find("hero_car_0").GetComponent<HeroController>();
+			HashSet<float> lanes = new HashSet<float>();
+			HashSet<string> seen = new HashSet<string>();
+			float policeY = float.MaxValue;
+			for (int frame = 0; frame < 3000; frame++) {
+				if (!hero.Protected) {
+					game.Run("click shield_btn_unselected");
+				}
+				output += game.Run("wait 0.02");
+				foreach (GameObject go in Engine.Objects) {
+					seen.Add(go.name);
+					if (go.name.StartsWith("car_")) {
+						lanes.Add(go.transform.position.x);
+					}
+					if (go.name == "police_car") {
+						if (go.transform.position.y > policeY + 1) {
+							seen.Add("police going up");
+						}
+						policeY = go.transform.position.y;
+					}
+				}
+			}
+			Assert.Equal(3, lanes.Count);
+			Assert.Subset(seen, new HashSet<string> { "police_car", "red_light", "enemy_rocket", "police going up", "obstacle_warning", "coin", "raw_coin" });
+			Assert.Contains("[sound] sirene", output);
+			Assert.Contains("[SpawnCars] ENEMY", output);
 		}
 	}
 }
