@@ -101,4 +101,76 @@ public class RaceTests {
 			Assert.Contains("[SpawnCars] ENEMY", output);
 		}
 	}
+
+	[Fact]
+	public void CoinsCountAndACrashEndsTheRaceWithTheCoinsInTheWallet() {
+		using (Play game = new Play(prefs: TUTORIAL_DONE)) {
+			game.StartRace();
+			game.Run("hold", "release");
+			CoinCounterManager counter = Play.Find(Params.COIN_COUNTER_NAME).GetComponent<CoinCounterManager>();
+			Assert.True(game.RunUntil(() => GameManager.STATE == GameManager.GameState.GAME_OVER, 120));
+			Assert.Equal(Count(game.Output, "Coin collected by hero"), counter.CoinsNum);
+			Assert.True(counter.CoinsNum > 0);
+			Assert.Contains("Hero hit by", game.Output);
+			int coins = counter.CoinsNum + Mathf.CeilToInt(DistanceCounterManager.CURRENT_DISTANCE / 50f);
+			Assert.Contains("coins_value: " + coins + "\n", game.Run("wait 3", "show"));
+			Assert.Contains("global_coins=" + (Params.INITIAL_GLOBAL_CASH + coins), game.Prefs);
+		}
+	}
+
+	// Tilts until the hero is under x.
+	static void SteerTo(Play game, Transform hero, float x) {
+		game.RunUntil(() => {
+			float dx = x - hero.position.x;
+			Engine.Tilt(Math.Abs(dx) < 4 ? 0 : dx > 0 ? -0.3f : 0.3f);
+			return Math.Abs(dx) < 4;
+		}, 5);
+	}
+
+	// The next car of that name to come on screen.
+	static CarController Oncoming(Play game, string prefix) {
+		CarController car = null;
+		game.RunUntil(() => {
+			foreach (GameObject go in Engine.Objects) {
+				if (go.name.StartsWith(prefix) && go.transform.position.y < Levels.HEIGHT - 100 && go.transform.position.y > 300) {
+					car = go.GetComponent<CarController>();
+				}
+			}
+			return car != null;
+		}, 30);
+		return car;
+	}
+
+	// Fires the gun at the next car of that name until it explodes; returns the hits it took before.
+	static int HitsBeforeExploding(Play game, Transform hero, string name) {
+		game.Run("release");
+		CarController car = Oncoming(game, name);
+		SteerTo(game, hero, car.transform.position.x);
+		game.Run("hold gun_btn_unselected");
+		HashSet<GameObject> hits = new HashSet<GameObject>();
+		Assert.True(game.RunUntil(() => {
+			foreach (GameObject go in Engine.Objects) {
+				if (go.name == "small_explosion") {
+					hits.Add(go);
+				}
+			}
+			return !car.gameObject.active;
+		}, 10));
+		return hits.Count + 1;
+	}
+
+	[Fact]
+	public void TheGunFiresWhileHeldAndTakesTwoHitsForACarAndThreeForAPoliceCar() {
+		using (Play game = new Play(prefs: TUTORIAL_DONE + "shields_num=9\n")) {
+			game.StartRace();
+			game.Run("hold", "release", "click shield_btn_unselected");
+			Transform hero = Play.Find("hero_car_0").transform;
+			Assert.Equal(2, HitsBeforeExploding(game, hero, "car_"));
+			Assert.Contains("minus_points: -50", game.Run("wait 0.1", "show"));
+			Assert.Equal(3, HitsBeforeExploding(game, hero, "police_car"));
+			Assert.Contains("plus_points: +5", game.Run("wait 0.1", "show"));
+			string output = game.Run("wait 1", "release", "wait 1");
+			Assert.InRange(Count(output, "[sound] explosion3_ok"), 3, 4);
+		}
+	}
 }
