@@ -173,4 +173,29 @@ public class RaceTests {
 			Assert.InRange(Count(output, "[sound] explosion3_ok"), 3, 4);
 		}
 	}
+
+	[Fact]
+	public void ARocketDestroysACarAndTheShieldStopsEnemyRocketsWhileItLasts() {
+		using (Play game = new Play(prefs: TUTORIAL_DONE)) {
+			game.StartRace();
+			game.Run("hold", "release");
+			HeroController hero = Play.Find("hero_car_0").GetComponent<HeroController>();
+			CarController car = Oncoming(game, "car_");
+			SteerTo(game, hero.transform, car.transform.position.x);
+			Assert.Contains("rockets_num: " + (Params.INITIAL_ROCKETS_NUM - 1), game.Run("click rocketlauncher_btn_unselected", "wait 1", "show"));
+			Assert.False(car.gameObject.active);
+			Assert.Contains("rockets_num=" + (Params.INITIAL_ROCKETS_NUM - 1), game.Prefs);
+
+			CarController police = Oncoming(game, "police_car");
+			SteerTo(game, hero.transform, police.transform.position.x);
+			game.Run("click shield_btn_unselected");
+			Assert.True(hero.Protected);
+			Assert.True(game.RunUntil(() => Play.Find("enemy_rocket") != null, 10));
+			GameObject rocket = Play.Find("enemy_rocket");
+			Assert.True(game.RunUntil(() => !rocket.active, 5));
+			Assert.Equal(GameManager.GameState.GAME_PLAY, GameManager.STATE);
+			Assert.True(game.RunUntil(() => !hero.Protected, 14));
+			Assert.Contains("shields_num=0", game.Prefs);
+		}
+	}
 }
