@@ -136,6 +136,8 @@ public class MenuTests {
 			string[] shop = Go(game, "free_coins_back_button");
 			Assert.Contains("global_coins_num: 600", shop);
 			Assert.DoesNotContain("free_coins_button1", shop);
+			Assert.DoesNotContain("free_coins_button2", Lines(game.Run("click items_tab_button", "show")));
+			Assert.Equal(10f, UnityEngine.GameObject.Find("fb_button").transform.localPosition.z);
 		}
 	}
 

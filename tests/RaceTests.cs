@@ -198,4 +198,23 @@ public class RaceTests {
 			Assert.Contains("shields_num=0", game.Prefs);
 		}
 	}
+
+	[Fact]
+	public void EachFifteenHundredTheRouteChangesAndTheRaceSpeedsUp() {
+		using (Play game = new Play(prefs: TUTORIAL_DONE)) {
+			game.StartRace();
+			RouteCameraManager.Route next = (RouteCameraManager.Route)(((int)RouteCameraManager.ACTIVE_ROUTE + 1) % 5);
+			string output = game.Run("wait 10", "show");
+			Assert.True(DistanceCounterManager.CURRENT_DISTANCE > 0);
+			Assert.Contains("distance_num: " + DistanceCounterManager.CURRENT_DISTANCE + "\n", output);
+			Assert.True(game.RunUntil(() => DistanceCounterManager.CURRENT_DISTANCE >= 1500, 30));
+			output = game.Run("wait 1", "show");
+			Assert.Equal(next, RouteCameraManager.ACTIVE_ROUTE);
+			Assert.Contains(next.ToString().ToLower() + "_part", output);
+			Assert.Contains("speeding_up_text: Speeding up!", output);
+			Assert.Contains("[SPEEDING UP] SPEED_UP_MULTIPLIER -> 1.1", game.Output);
+			Assert.Contains("BASE_SPAWN_CARS_TIME -> 4.2", game.Output);
+			Assert.Contains("[sound] level_up", game.Run("wait 1"));
+		}
+	}
 }

@@ -177,6 +177,7 @@ public class ShopController : MonoBehaviour
 	public void SetItemsTab()
 	{
 		SetTabActive( Tab.ITEMS );
+		RefreashFreeCoinButtons();
 	}
 	
 	private void RefreshCoinsNum()
