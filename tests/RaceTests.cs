@@ -217,4 +217,33 @@ public class RaceTests {
 			Assert.Contains("[sound] level_up", game.Run("wait 1"));
 		}
 	}
+
+	[Fact]
+	public void PauseStopsGameTimeAndResumesRestartsOrLeavesForTheMenu() {
+		using (Play game = new Play(android: true, prefs: TUTORIAL_DONE)) {
+			game.StartRace();
+			string output = game.Run("click pause_btn", "wait 1", "show");
+			Assert.Contains("CURRENT_STATE -> GAME_PAUSED", output);
+			Assert.Contains("[music] pause", output);
+			Assert.Contains("  resume_button\n", output);
+			Assert.DoesNotContain("pause_btn", output);
+			int distance = DistanceCounterManager.CURRENT_DISTANCE;
+			game.Run("wait 2");
+			Assert.Equal(distance, DistanceCounterManager.CURRENT_DISTANCE);
+			output = game.Run("click resume_button", "wait 1", "show");
+			Assert.Contains("CURRENT_STATE -> GAME_PLAY", output);
+			Assert.DoesNotContain("resume_button", output);
+			Assert.Contains("pause_btn", output);
+			game.Run("wait 1");
+			Assert.True(DistanceCounterManager.CURRENT_DISTANCE > distance);
+			Assert.Contains("CURRENT_STATE -> GAME_PAUSED", game.Run("back", "wait 1"));
+			Assert.Contains("CURRENT_STATE -> GAME_PLAY", game.Run("back", "wait 1"));
+			output = game.Run("back", "wait 1", "click pause_restart_button", "show");
+			Assert.Contains("[level] gameplay", output);
+			Assert.Contains("prepare_text: 3", output);
+			output = game.Run("wait 3", "click pause_btn", "wait 1", "click pause_menu_button", "wait 1", "show");
+			Assert.Contains("[level] main_menu", output);
+			Assert.Contains("play_button", output);
+		}
+	}
 }
