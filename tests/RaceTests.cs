@@ -246,4 +246,75 @@ public class RaceTests {
 			Assert.Contains("play_button", output);
 		}
 	}
+
+	// Touches the road and races on until the hero crashes.
+	static string Crash(Play game) {
+		int from = game.Output.Length;
+		game.Run("hold", "release");
+		Assert.True(game.RunUntil(() => GameManager.STATE == GameManager.GameState.GAME_OVER, 120));
+		return game.Output.Substring(from);
+	}
+
+	[Fact]
+	public void GameOverCountsUpKeepsANewBestWithItsBonusAndLeadsOnward() {
+		using (Play game = new Play(prefs: TUTORIAL_DONE + "medkits_num=0\n")) {
+			game.StartRace();
+			Crash(game);
+			int distance = DistanceCounterManager.CURRENT_DISTANCE;
+			string counting = game.Run("wait 0.8", "show");
+			Assert.DoesNotContain(Params.REVIVE_BUTTON_NAME, counting);
+			Assert.Contains("  game_over_menu\n", counting);
+			Assert.Contains("distance_value: ", counting);
+			Assert.DoesNotContain("distance_value: " + distance + "\n", counting);
+			string output = game.Run("wait 2", "show");
+			int bonus = Mathf.CeilToInt(distance / 50f);
+			Assert.Contains("distance_value: " + distance + "\n", output);
+			Assert.Contains("high_distance_value: " + distance + "\n", output);
+			Assert.Contains("distance_bonus_value: " + bonus + "\n", output);
+			Assert.Contains("[sound] buy", output);
+			Assert.Contains("deco_coin", output);
+			Assert.Contains("best_distance=" + distance, game.Prefs);
+
+			Assert.Contains("[level] gameplay", game.Run("click restart_button"));
+		}
+		using (Play game = new Play(prefs: TUTORIAL_DONE + "best_distance=99999\n")) {
+			game.StartRace();
+			Crash(game);
+			string output = game.Run("wait 3", "show");
+			Assert.Contains("high_distance_value: 99999\n", output);
+			Assert.DoesNotContain("distance_bonus_value", output);
+			Assert.Contains(Params.REVIVE_BUTTON_NAME, output);
+			output = game.Run("click shop_button", "wait 1", "show");
+			Assert.Contains("[main_menu]", output);
+			Assert.Contains("car_choose_text: Play", output);
+			game.Run("click car_choose_button", "wait 3");
+			Crash(game);
+			Assert.Contains("play_button", game.Run("wait 3", "click menu_button", "wait 1", "show"));
+		}
+	}
+
+	[Fact]
+	public void ReviveUsesAMedkitAndTheHeroRacesOnProtectedWhileNoShowsTheTotals() {
+		using (Play game = new Play(prefs: TUTORIAL_DONE + "medkits_num=2\n")) {
+			game.StartRace();
+			Crash(game);
+			Assert.Contains("revives_num: 2", game.Run("wait 3", "click revive_button", "wait 1", "show"));
+			HeroController hero = GameObject.Find(Params.GAME_MANAGER_NAME).GetComponent<GameManager>().GetHeroController();
+			string output = game.Run("click yes_button", "wait 1", "show");
+			Assert.Contains("medkits_num=1", game.Prefs);
+			Assert.Contains("CURRENT_STATE -> GAME_PLAY", output);
+			Assert.True(hero.Protected);
+			Assert.True(hero.GetComponent<HeroFadingController>().isTweening);
+			Assert.DoesNotContain("pause_btn", output);
+			output = game.Run("wait 2.1", "show");
+			Assert.Contains("pause_btn", output);
+			Assert.Contains("  hero_car_0\n", output);
+			Assert.False(hero.Protected);
+			Crash(game);
+			int distance = DistanceCounterManager.CURRENT_DISTANCE;
+			output = game.Run("wait 3", "click revive_button", "wait 1", "click no_button", "wait 1", "show");
+			Assert.Contains("distance_value: " + distance + "\n", output);
+			Assert.Contains("medkits_num=1", game.Prefs);
+		}
+	}
 }
