@@ -317,4 +317,23 @@ public class RaceTests {
 			Assert.Contains("medkits_num=1", game.Prefs);
 		}
 	}
+
+	[Fact]
+	public void EngineThemesFollowTheSpeedAndNothingPlaysWhenMusicAndSoundAreOff() {
+		using (Play game = new Play(prefs: TUTORIAL_DONE)) {
+			Assert.Contains("[music] idle_engine_theme (loop)", game.StartRace());
+			Assert.Contains("[sound] countdown_beep", game.Output);
+			string output = game.Run("hold", "wait 3");
+			Assert.Contains("[music] acc_engine_theme (loop)\n", output);
+			Assert.Equal(1, Count(output, "[music] max_engine_theme (loop)\n"));
+			Assert.EndsWith("[music] idle_engine_theme (loop)\n", game.Run("release"));
+		}
+		using (Play game = new Play(prefs: TUTORIAL_DONE + "music_enabled=0\nsound_enabled=0\n")) {
+			game.StartRace();
+			string output = Crash(game);
+			Assert.Contains("Hero hit by", output);
+			Assert.DoesNotContain("[music]", game.Output);
+			Assert.DoesNotContain("[sound]", game.Output);
+		}
+	}
 }
