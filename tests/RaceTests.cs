@@ -127,24 +127,24 @@ public class RaceTests {
 		}, 5);
 	}
 
-	// The next car of that name to come on screen.
-	static CarController Oncoming(Play game, string prefix) {
-		CarController car = null;
+	// The next car or obstacle of that name to come on screen.
+	static GameObject Oncoming(Play game, string prefix) {
+		GameObject item = null;
 		game.RunUntil(() => {
 			foreach (GameObject go in Engine.Objects) {
-				if (go.name.StartsWith(prefix) && go.transform.position.y < Levels.HEIGHT - 100 && go.transform.position.y > 300) {
-					car = go.GetComponent<CarController>();
+				if (go.name.StartsWith(prefix) && go.GetComponent<AbstractSpawnedItem>() != null && go.transform.position.y < Levels.HEIGHT - 100 && go.transform.position.y > 300) {
+					item = go;
 				}
 			}
-			return car != null;
+			return item != null;
 		}, 30);
-		return car;
+		return item;
 	}
 
 	// Fires the gun at the next car of that name until it explodes; returns the hits it took before.
 	static int HitsBeforeExploding(Play game, Transform hero, string name) {
 		game.Run("release");
-		CarController car = Oncoming(game, name);
+		GameObject car = Oncoming(game, name);
 		SteerTo(game, hero, car.transform.position.x);
 		game.Run("hold gun_btn_unselected");
 		HashSet<GameObject> hits = new HashSet<GameObject>();
@@ -154,7 +154,7 @@ public class RaceTests {
 					hits.Add(go);
 				}
 			}
-			return !car.gameObject.active;
+			return !car.active;
 		}, 10));
 		return hits.Count + 1;
 	}
@@ -172,6 +172,10 @@ public class RaceTests {
 			string output = game.Run("wait 1", "release", "wait 1");
 			Assert.InRange(Count(output, "[sound] explosion3_ok"), 3, 4);
 		}
+		using (Play game = new Play(prefs: TUTORIAL_DONE + "hero_car_6=1\ncar_selected=hero_car_6\n")) {
+			game.StartRace();
+			Assert.InRange(Count(game.Run("hold gun_btn_unselected", "wait 1", "release", "wait 1"), "[sound] explosion3_ok"), 8, 9);
+		}
 	}
 
 	[Fact]
@@ -180,16 +184,20 @@ public class RaceTests {
 			game.StartRace();
 			game.Run("hold", "release");
 			HeroController hero = Play.Find("hero_car_0").GetComponent<HeroController>();
-			CarController car = Oncoming(game, "car_");
+			GameObject car = Oncoming(game, "car_");
 			SteerTo(game, hero.transform, car.transform.position.x);
 			Assert.Contains("rockets_num: " + (Params.INITIAL_ROCKETS_NUM - 1), game.Run("click rocketlauncher_btn_unselected", "wait 1", "show"));
-			Assert.False(car.gameObject.active);
+			Assert.False(car.active);
 			Assert.Contains("rockets_num=" + (Params.INITIAL_ROCKETS_NUM - 1), game.Prefs);
+			GameObject obstacle = Oncoming(game, "obstacle_");
+			SteerTo(game, hero.transform, obstacle.transform.position.x);
+			game.Run("click rocketlauncher_btn_unselected", "wait 1");
+			Assert.False(obstacle.active);
 
-			CarController police = Oncoming(game, "police_car");
-			SteerTo(game, hero.transform, police.transform.position.x);
 			game.Run("click shield_btn_unselected");
 			Assert.True(hero.Protected);
+			GameObject police = Oncoming(game, "police_car");
+			SteerTo(game, hero.transform, police.transform.position.x);
 			Assert.True(game.RunUntil(() => Play.Find("enemy_rocket") != null, 10));
 			GameObject rocket = Play.Find("enemy_rocket");
 			Assert.True(game.RunUntil(() => !rocket.active, 5));
