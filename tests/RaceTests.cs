@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -111,7 +112,7 @@ public class RaceTests {
 			Assert.True(game.RunUntil(() => GameManager.STATE == GameManager.GameState.GAME_OVER, 120));
 			Assert.Equal(Count(game.Output, "Coin collected by hero"), counter.CoinsNum);
 			Assert.True(counter.CoinsNum > 0);
-			Assert.Contains("Hero hit by", game.Output);
+			Assert.Contains("Hero hit by obstacle", game.Output);
 			int coins = counter.CoinsNum + Mathf.CeilToInt(DistanceCounterManager.CURRENT_DISTANCE / 50f);
 			Assert.Contains("coins_value: " + coins + "\n", game.Run("wait 3", "show"));
 			Assert.Contains("global_coins=" + (Params.INITIAL_GLOBAL_CASH + coins), game.Prefs);
@@ -342,6 +343,19 @@ public class RaceTests {
 			Assert.Contains("Hero hit by", output);
 			Assert.DoesNotContain("[music]", game.Output);
 			Assert.DoesNotContain("[sound]", game.Output);
+		}
+	}
+
+	[Fact]
+	public void SteeringIntoACarOrUnderAPoliceCarsRocketAlsoEndsTheRace() {
+		foreach (string name in new[] { "car_", "police_car" }) {
+			using (Play game = new Play(seed: 2, prefs: TUTORIAL_DONE)) {
+				game.StartRace();
+				game.Run("hold", "release", name == "car_" ? "" : "click shield_btn_unselected");
+				SteerTo(game, Play.Find("hero_car_0").transform, Oncoming(game, name).transform.position.x);
+				Assert.True(game.RunUntil(() => GameManager.STATE == GameManager.GameState.GAME_OVER, 20));
+				Assert.Equal(name == "car_" ? "Hero hit by another car" : "Hero hit by enemy rocket", game.Output.Split('\n').Last(l => l.StartsWith("Hero hit")));
+			}
 		}
 	}
 }
