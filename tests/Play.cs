@@ -81,8 +81,10 @@ public sealed class Play : IDisposable {
 
 	public string Prefs { get { return File.Exists(PrefsFile) ? File.ReadAllText(PrefsFile) : ""; } }
 
+	// No script failed along the way.
 	public void Dispose() {
 		Console.SetOut(console);
 		File.Delete(PrefsFile);
+		Assert.True(Engine.Errors == 0, Output);
 	}
 }

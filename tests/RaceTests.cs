@@ -22,7 +22,6 @@ public class RaceTests {
 			Assert.Contains("MAX_HERO_SPEED -> 1100", output);
 			Assert.Equal(3, Count(output, "[sound] countdown_beep\n"));
 			Assert.Contains("CURRENT_STATE -> GAME_PLAY", output);
-			Assert.Equal(0, Engine.Errors);
 		}
 	}
 
