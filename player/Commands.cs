@@ -4,11 +4,13 @@ using System.Globalization;
 using UnityEngine;
 
 public static class Commands {
-	static Vector3 pointer = new Vector3(Levels.WIDTH / 2, Levels.HEIGHT / 2, 0);
+	static Vector3 pointer;
+	static bool held;
 
 	// Starts the game at the splash level.
 	public static void Start(bool android) {
 		Engine.Reset();
+		held = false;
 		Engine.Platform = android ? RuntimePlatform.Android : RuntimePlatform.OSXEditor;
 		Levels.Register();
 		Engine.LoadLevel("splash");
@@ -25,21 +27,20 @@ public static class Commands {
 			Engine.Run(Number(arg));
 			break;
 		case "click":
-			if (PointAt(arg)) {
-				Press(true);
-				Press(false);
+			if (Target(arg, out Vector3 at)) {
+				Press(true, at);
+				Press(false, at);
 			}
 			break;
 		case "hold":
 			if (arg == null) {
-				pointer = new Vector3(Levels.WIDTH / 2, Levels.HEIGHT / 2, 0);
-				Press(true);
-			} else if (PointAt(arg)) {
-				Press(true);
+				Press(true, new Vector3(Levels.WIDTH / 2, Levels.HEIGHT / 2, 0));
+			} else if (Target(arg, out Vector3 on)) {
+				Press(true, on);
 			}
 			break;
 		case "release":
-			Press(false);
+			Press(false, pointer);
 			break;
 		case "tilt":
 			Engine.Tilt(Number(arg));
@@ -64,20 +65,28 @@ public static class Commands {
 		return float.TryParse(arg, NumberStyles.Float, CultureInfo.InvariantCulture, out float f) ? f : 0;
 	}
 
-	static void Press(bool down) {
-		Engine.Pointer(down, pointer.x, pointer.y);
+	// One pointer: a press elsewhere lifts it first.
+	static void Press(bool down, Vector3 at) {
+		if (down && held) {
+			Press(false, pointer);
+		}
+		held = down;
+		pointer = at;
+		Engine.Pointer(down, at.x, at.y);
 		Engine.Frame();
 	}
 
-	static bool PointAt(string name) {
+	// Where the on-screen object of that name is.
+	static bool Target(string name, out Vector3 at) {
 		foreach (GameObject go in Engine.Objects) {
 			if (go.name == name && OnScreen(go)) {
 				Collider box = go.GetComponent<Collider>();
-				pointer = box != null ? box.bounds.center : go.transform.position;
+				at = box != null ? box.bounds.center : go.transform.position;
 				return true;
 			}
 		}
 		Console.WriteLine("no " + name + " on the screen");
+		at = pointer;
 		return false;
 	}
 

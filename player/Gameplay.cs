@@ -1,3 +1,4 @@
+// Builds the gameplay level: the game manager, cameras and routes, the HUD, the tutorial, and the prefabs the scripts instantiate.
 using UnityEngine;
 
 public static partial class Levels {

@@ -92,12 +92,13 @@ public static partial class Levels {
 		Button("exit_button", menu, 0, -180, camera, "ExitGame", "Exit");
 
 		GameObject options = Obj(Params.OPTIONS_NAME, camera, 0, 0);
-		Button("like_us_button", options, 0, 60, null, "LikeUs", "Like us").gameObject.AddComponent<FacebookController>();
-		Button("rate_us_button", options, 0, -10, null, "RateUs", "Rate us").gameObject.AddComponent<RateController>();
+		tk2dButton like = Button("like_us_button", options, 0, 60, null, "LikeUs", "Like us");
+		like.targetObject = like.gameObject;
+		like.gameObject.AddComponent<FacebookController>();
+		tk2dButton rate = Button("rate_us_button", options, 0, -10, null, "RateUs", "Rate us");
+		rate.targetObject = rate.gameObject;
+		rate.gameObject.AddComponent<RateController>();
 		Button("options_back_button", options, 0, -150, camera, "GoToMenu", "Back");
-		foreach (tk2dButton b in options.GetComponentsInChildren<tk2dButton>()) {
-			b.targetObject = b.targetObject ?? b.gameObject;
-		}
 
 		GameObject shop = Obj(Params.SHOP_NAME, camera, 0, 0);
 		ShopController shopController = shop.AddComponent<ShopController>();

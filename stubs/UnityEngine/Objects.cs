@@ -164,12 +164,8 @@ namespace UnityEngine {
 		}
 
 		public T GetComponent<T>() where T : class {
-			foreach (Component c in components) {
-				if (c is T t && !c.destroyed) {
-					return t;
-				}
-			}
-			return null;
+			T[] all = GetComponents<T>();
+			return all.Length > 0 ? all[0] : null;
 		}
 
 		public T[] GetComponents<T>() where T : class {
