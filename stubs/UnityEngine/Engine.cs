@@ -332,7 +332,6 @@ namespace UnityEngine {
 		public static float fixedDeltaTime { get; set; }
 		public static float timeScale { get; set; }
 		public static float realtimeSinceStartup { get; private set; }
-		public static float time { get { return (float)timeD; } }
 
 		internal static void Reset() {
 			timeD = 0;

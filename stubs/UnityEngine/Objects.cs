@@ -293,7 +293,6 @@ namespace UnityEngine {
 		static float Div(float a, float b, float keep) { return b == 0 ? keep : a / b; }
 
 		public Transform root { get { return parentT == null ? this : parentT.root; } }
-		public int childCount { get { return children.Count; } }
 		public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
 
 		public Vector3 localPosition { get { return localPos; } set { localPos = value; } }
