@@ -80,10 +80,10 @@ namespace UnityEngine {
 			}
 			touching.Clear();
 			LevelName = name;
+			Debug.Log("[level] " + name);
 			loading = true;
 			try {
-				Debug.Log("[level] " + name);
-			levels[name]();
+				levels[name]();
 			} finally {
 				loading = false;
 			}

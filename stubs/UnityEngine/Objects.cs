@@ -188,11 +188,7 @@ namespace UnityEngine {
 			transform.Collect(all);
 			List<T> found = new List<T>();
 			foreach (GameObject go in all) {
-				foreach (Component c in go.components) {
-					if (c is T t && !c.destroyed) {
-						found.Add(t);
-					}
-				}
+				found.AddRange(go.GetComponents<T>());
 			}
 			return found.ToArray();
 		}
