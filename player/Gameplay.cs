@@ -135,7 +135,7 @@ public static partial class Levels {
 		gameManager.heroPrefab07 = heroes[7];
 
 		gameManager.faderPrefab = Engine.Prefab(Sprite("fader", null, 0, 0, WIDTH, HEIGHT));
-		gameManager.pauseMenuPrefab = Engine.Prefab(Menu<PauseMenuController>("pause_menu", "resume_button", "ResumeGame", "pause_restart_button", "RestartGame", "pause_menu_button", "GoToMenu"));
+		gameManager.pauseMenuPrefab = Engine.Prefab(Menu<PauseMenuController>("pause_menu", "resume_button", "ResumeGame", "pause_restart_button", "RestartGame", "pause_menu_button", "GoToMenu", "music_button", "SetMusic", "sound_button", "SetSound"));
 		GameObject prepare = Obj("prepare", null, 0, 0);
 		Text("prepare_text", prepare, 0, 0);
 		prepare.AddComponent<GamePrepareManager>();

@@ -151,7 +151,6 @@ public static partial class Levels {
 		GameObject freeCoins = Obj(Params.FREE_COINS_NAME, camera, 0, 0);
 		freeCoins.AddComponent<FreeCoinsController>();
 		Button("fb_button", freeCoins, 0, 60, shop, "GetCoinsForLike", "Like us: +" + Params.LIKEUS_COIN_AWARD);
-		Button("rate_button", freeCoins, 0, -10, shop, "GetCoinsForRate", "Rate us: +300");
 		Button("free_coins_back_button", freeCoins, 0, -150, camera, "GoToShop", "Back");
 	}
 }

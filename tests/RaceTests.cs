@@ -285,7 +285,7 @@ public class RaceTests {
 
 			Assert.Contains("[level] gameplay", game.Run("click restart_button"));
 		}
-		using (Play game = new Play(prefs: TUTORIAL_DONE + "best_distance=99999\n")) {
+		using (Play game = new Play(prefs: TUTORIAL_DONE + "best_distance=99999\nhero_car_2=1\ncar_selected=hero_car_2\n")) {
 			game.StartRace();
 			Crash(game);
 			string output = game.Run("wait 3", "show");
@@ -295,7 +295,9 @@ public class RaceTests {
 			output = game.Run("click shop_button", "wait 1", "show");
 			Assert.Contains("[main_menu]", output);
 			Assert.Contains("car_choose_text: Play", output);
-			game.Run("click car_choose_button", "wait 3");
+			Assert.Contains("  hero_car_2\n", output);
+			Assert.Contains("MAX_HERO_SPEED -> 1100", game.Run("click car_choose_button", "wait 3"));
+			Assert.Contains("car_selected=hero_car_2", game.Prefs);
 			Crash(game);
 			Assert.Contains("play_button", game.Run("wait 3", "click menu_button", "wait 1", "show"));
 		}
@@ -335,6 +337,19 @@ public class RaceTests {
 			Assert.Contains("[music] acc_engine_theme (loop)\n", output);
 			Assert.Equal(1, Count(output, "[music] max_engine_theme (loop)\n"));
 			Assert.EndsWith("[music] idle_engine_theme (loop)\n", game.Run("release"));
+			string[] switchBoth = { "click pause_btn", "wait 0.5", "click music_button", "click sound_button", "click resume_button", "wait 0.5" };
+			game.Run(switchBoth);
+			output = game.Run("hold", "wait 3", "release", "tilt 0.5", "wait 0.5", "tilt 0");
+			Assert.DoesNotContain("[music]", output);
+			Assert.DoesNotContain("[sound]", output);
+			Assert.Contains("music_enabled=0", game.Prefs);
+			Assert.Contains("sound_enabled=0", game.Prefs);
+			game.Run(switchBoth);
+			output = game.Run("hold", "wait 3", "release", "tilt -0.5", "wait 0.5");
+			Assert.Contains("[music] acc_engine_theme (loop)\n", output);
+			Assert.Contains("[sound] breaks", output);
+			Assert.Contains("music_enabled=1", game.Prefs);
+			Assert.Contains("sound_enabled=1", game.Prefs);
 		}
 		using (Play game = new Play(prefs: TUTORIAL_DONE + "music_enabled=0\nsound_enabled=0\n")) {
 			game.StartRace();

@@ -28,9 +28,11 @@ public class PauseMenuController : AbstractGameMenuController {
 	
 	public void SetMusic () {
 		Debug.Log("SetMusic game");
+		PersistManager.SetMusic(!Params.MUSIC_ENABLED);
 	}
 	
 	public void SetSound () {
 		Debug.Log("SetSound game");
+		PersistManager.SetSound(!Params.SOUND_ENABLED);
 	}
 }

@@ -138,6 +138,7 @@ public class MainMenuController : MonoBehaviour {
 		HideMenuItem(SCREEN);		
 		SCREEN = MenuScreen.SHOP;
 		shopController.ShopMode = shopMode;
+		shopController.SetBeforePlay();
 		shopController.SetCarItem();
 		ShowShop();	
 		
