@@ -212,10 +212,13 @@ public class RaceTests {
 		using (Play game = new Play(prefs: TUTORIAL_DONE)) {
 			game.StartRace();
 			RouteCameraManager.Route next = (RouteCameraManager.Route)(((int)RouteCameraManager.ACTIVE_ROUTE + 1) % 5);
+			int from = DistanceCounterManager.CURRENT_DISTANCE;
 			string output = game.Run("wait 10", "show");
-			Assert.True(DistanceCounterManager.CURRENT_DISTANCE > 0);
+			// 50 steps a second, each going speed / 1200
+			float expected = GameManager.CURRENT_HERO_SPEED * 10 / 24;
+			Assert.InRange(DistanceCounterManager.CURRENT_DISTANCE - from, expected - 1, expected + 1);
 			Assert.Contains("distance_num: " + DistanceCounterManager.CURRENT_DISTANCE + "\n", output);
-			Assert.True(game.RunUntil(() => DistanceCounterManager.CURRENT_DISTANCE >= 1500, 30));
+			Assert.True(game.RunUntil(() => DistanceCounterManager.CURRENT_DISTANCE >= 1500, 70));
 			output = game.Run("wait 1", "show");
 			Assert.Equal(next, RouteCameraManager.ACTIVE_ROUTE);
 			Assert.Contains(next.ToString().ToLower() + "_part", output);

@@ -249,7 +249,5 @@ public class RouteCameraManager : MonoBehaviour {
 													  transform.localPosition.y + OFFSET_LENGTH,  
 													  startPosition.z);
 		}	
-		
-		DoRouteMorphing();
 	}
 }

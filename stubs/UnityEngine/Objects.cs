@@ -257,6 +257,10 @@ namespace UnityEngine {
 			}
 			return co;
 		}
+
+		public void StopAllCoroutines() {
+			Engine.coroutines.RemoveAll(co => co.owner == this);
+		}
 	}
 
 	public class Transform : Component, IEnumerable {

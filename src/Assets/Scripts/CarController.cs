@@ -324,6 +324,9 @@ public class CarController : AbstractSpawnedItem {
 					ShowFlyingPoints(false, 50);
 				}
 			}
+			if(enemy_ && !TutorialEnemyCar) {
+				enemyNitroTrailController.HideNitroTrail();
+			}
 			CreateExplosion(GetExplosionSpeed(), true);
 			if(IsOnScreenForExplosion()) {
 				MusicManager.GetInstance().PlaySound("explosion");

@@ -4,6 +4,7 @@ public class DistanceCounterManager : MonoBehaviour {
 	public static int CURRENT_DISTANCE = 0;
 	
 	int distance_;
+	float exactDistance_;
 	int nextThresholdValue;
 	RouteCameraManager routeCameraManager;
 	GameManager gameManager;
@@ -32,7 +33,8 @@ public class DistanceCounterManager : MonoBehaviour {
 			return;
 		}
 		
-		distance_ = Mathf.CeilToInt(distance_ + GameManager.CURRENT_HERO_SPEED * GameManager.SPEED_UP_MULTIPLIER / 1200.0f);
+		exactDistance_ += GameManager.CURRENT_HERO_SPEED * GameManager.SPEED_UP_MULTIPLIER / 1200.0f;
+		distance_ = Mathf.CeilToInt(exactDistance_);
 		distanceText.text = "" + distance_;
 		distanceText.Commit();
 		

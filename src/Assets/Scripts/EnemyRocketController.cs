@@ -20,7 +20,7 @@ public class EnemyRocketController : AbstractSpawnedItem {
 	
 	void Update() {	
 		transform.Translate( Vector3.up * Time.deltaTime * initialRocketSpeed, Space.Self);
-		initialRocketSpeed += 10f;
+		initialRocketSpeed += 10f * Time.deltaTime / Params.DEFAULT_FIXED_TIMESTAMP;
 		if(IsOutOfBottom()) {
 			Destroy(gameObject);
 		}

@@ -32,7 +32,7 @@ public abstract class FadeOutController : MonoBehaviour {
 	
 	protected void Start() {
 		if(autostart) {
-			sprite.color = transparentColor;
+			sprite.color = normalColor;
 			FadeOut();
 		}
 	}

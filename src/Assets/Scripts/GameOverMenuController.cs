@@ -81,8 +81,6 @@ public class GameOverMenuController : AbstractGameMenuController {
 			coinsText.text = "" + coinsToAppend;
 		}
 		
-		coinsText.text = "" + coinsToAppend;		
-		
 		coinsText.Commit();
 		distanceText.text = "" + distanceToAppend;
 		distanceText.Commit();

@@ -667,10 +667,10 @@ public class HeroController : AbstractSpawnedItem {
 		PersistManager.SetShields(ShieldsNum);
 		shieldButton.UpdateButton();
 		
-		for(int i = 0; i < 9; ++i)
+		for(float t = 0; t < immortalTime; t += 1.5f)
 		{
 			MusicManager.GetInstance().PlaySound("shield");	
-			yield return new WaitForSeconds(1.5f);
+			yield return new WaitForSeconds(Mathf.Min(1.5f, immortalTime - t));
 		}
 		
 		Protected = false;

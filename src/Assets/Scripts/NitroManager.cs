@@ -38,6 +38,7 @@ public class NitroManager : MonoBehaviour {
 		}
 		
 		nitroInUse = true;
+		StopAllCoroutines();
 		StartCoroutine(DecreaseNitroLevel());
 	}
 	

@@ -22,7 +22,7 @@ public class RocketController : AbstractSpawnedItem {
 	private void Update () 
 	{
 		transform.Translate(Vector3.up * Time.deltaTime * initialRocketSpeed, Space.Self);
-		initialRocketSpeed += 20;
+		initialRocketSpeed += 20 * Time.deltaTime / Params.DEFAULT_FIXED_TIMESTAMP;
 		
 		if(IsOutOfTop())
 		{

@@ -53,19 +53,19 @@ public class TouchController : MonoBehaviour {
 		foreach (Touch touch in Input.touches){
 			touchNo++;
 			if (touch.phase == TouchPhase.Began){
-				if (IsHudSection(touch.position.x)) return;
+				if (IsHudSection(touch.position.x)) continue;
 			    TouchObject touchObject = new TouchObject();
 				touchObject.touch = touch;
-				touchObject.position = Input.mousePosition;  
+				touchObject.position = touch.position;  
 			    touchObject.phase = touch.phase;
 				
 				TouchedStarted(touchObject);
 			} else
 			if (touch.phase == TouchPhase.Ended){				
-				if (IsHudSection(touch.position.x)) return;
+				if (IsHudSection(touch.position.x)) continue;
 				TouchObject touchObject = new TouchObject();
 				touchObject.touch = touch;
-				touchObject.position = Input.mousePosition;  
+				touchObject.position = touch.position;  
 			    touchObject.phase = touch.phase;
 				TouchedEnded(touchObject);
 			} 
