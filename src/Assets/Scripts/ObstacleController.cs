@@ -12,7 +12,7 @@ public class ObstacleController : AbstractSpawnedItem {
 	private new void Awake () {
 		base.Awake();
 		
-		parentTransform = GameObject.Find(Params.MAIN_CAMERA_NAME).transform;
+		mainTransform = GameObject.Find(Params.MAIN_CAMERA_NAME).transform;
 		coinCounterManager = GameObject.Find(Params.COIN_COUNTER_NAME).GetComponent<CoinCounterManager>();
 		
 		DestroyOnBottom = true;
@@ -94,7 +94,7 @@ public class ObstacleController : AbstractSpawnedItem {
 	private void CreateWarning()
 	{
 		warning = Instantiate(warningPrefab) as GameObject;
-		warning.transform.parent = parentTransform;
+		warning.transform.parent = mainTransform;
 		warning.transform.localPosition = new Vector3(transform.localPosition.x, 
 														GScreen.height - GScreen.height/10.0f, 
 														SpawnParams.Z_HUD_VALUE);

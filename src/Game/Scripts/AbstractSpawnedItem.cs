@@ -48,9 +48,7 @@ public abstract class AbstractSpawnedItem : MonoBehaviour {
 
 	protected CoinCounterManager coinCounterManager;
 
-	protected Transform flyingPointsParent;
-	protected Transform mainTransform { get { return flyingPointsParent; } set { flyingPointsParent = value; } }
-	protected Transform parentTransform { get { return flyingPointsParent; } set { flyingPointsParent = value; } }
+	protected Transform mainTransform;
 	
 	public void Update(){
 		if (GameManager.STATE != GameManager.GameState.GAME_PLAY)
@@ -156,7 +154,7 @@ public abstract class AbstractSpawnedItem : MonoBehaviour {
             if (coinCounterManager.CoinsNum < 0)
                 coinCounterManager.CoinsNum = 0;
         }
-		newObject.transform.parent = flyingPointsParent;
+		newObject.transform.parent = mainTransform;
 		newObject.transform.localPosition = pos;
 		PortingHelper.ScaleNormal(newObject.transform);
 	}
