@@ -182,8 +182,6 @@ public class ShopController : MonoBehaviour
 	
 	private void RefreshCoinsNum()
 	{
-		int coins = PersistManager.GetGlobalCoins();
-	
 		globalCoinsNum.text = "" + PersistManager.GetGlobalCoins();
 		globalCoinsNum.Commit();
 	}

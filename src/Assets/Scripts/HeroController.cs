@@ -457,7 +457,6 @@ public class HeroController : AbstractSpawnedItem {
 		float K = (CurrentSpeed - MIN_HERO_SPEED)/(MAX_HERO_SPEED - MIN_HERO_SPEED);
 		
 		float initialX = transform.position.x;
-		float z = transform.position.z;
 		bool runGAME = true;
 		if(initialX < GScreen.width*0.1f + spriteWidth/2)
 		{
@@ -479,7 +478,7 @@ public class HeroController : AbstractSpawnedItem {
 			if(accelAbsY > 0.01)
 			{
 				if(GameManager.STATE == GameManager.GameState.GAME_TUTORIAL
-					&& (int)TutorialController.PART == (int)TutorialController.TutorialPart.UNKNOWN
+					&& TutorialController.PART == TutorialController.TutorialPart.UNKNOWN
 					&& Params.TOUCHABLE == true
 					&& accelAbsY > 0.2f)
 				{
@@ -497,7 +496,6 @@ public class HeroController : AbstractSpawnedItem {
 			y = 0f;
 		}
 		
-		Vector3 newPosition = transform.position;
 		if(runGAME == false)
 		{
 			accelY = 0f;

@@ -129,7 +129,7 @@ public class SpawnManager : MonoBehaviour {
 	}
 
 	private int GetFreeRandomLanePos() {
-		int lanePosX = (int) SpawnParams.GetRandomPositionX();
+		int lanePosX = SpawnParams.GetRandomPositionX();
 		if (IsLaneOccupied(lanePosX)) {
 			lanePosX = -1;
 			for (int i = 0; i < SpawnParams.LANES_NUM; i++) {
@@ -161,7 +161,7 @@ public class SpawnManager : MonoBehaviour {
 		}
 
 		GameObject carPrefab = carPrefabs[UnityEngine.Random.Range(0, carPrefabs.Length)];
-		int lanePos = (int) SpawnParams.GetRandomPositionX();
+		int lanePos = SpawnParams.GetRandomPositionX();
 		GameObject carGo = SpawnItem(carPrefab, SpawnParams.GetRandomLanePosition(lanePos));
 		CarController carController = carGo.GetComponent<CarController>();
 		carController.LanePosition = lanePos;
@@ -190,7 +190,7 @@ public class SpawnManager : MonoBehaviour {
 		
 		carEnemyTime = 0;
 		GameObject carPrefab = enemyCarPrefabs[UnityEngine.Random.Range(0, enemyCarPrefabs.Length)];
-		int lanePos = (int) SpawnParams.GetRandomPositionX();
+		int lanePos = SpawnParams.GetRandomPositionX();
 		GameObject carGo = SpawnItem(carPrefab, SpawnParams.GetRandomLanePosition(lanePos, GScreen.height * 2 + GScreen.height / 5));
 		CarController carController = carGo.GetComponent<CarController>();
 		carController.Enemy = true;

@@ -56,9 +56,7 @@ public class TutorialController : MonoBehaviour {
 
 	private void HideAllTutorialParts() {
 		foreach (KeyValuePair<int, GameObject> tut in tuts) {
-			int key = tut.Key;
-			GameObject value = tut.Value;
-			value.SetActiveRecursively(false);
+			tut.Value.SetActiveRecursively(false);
 		}
 	}
 

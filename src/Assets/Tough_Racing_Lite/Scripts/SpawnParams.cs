@@ -96,9 +96,7 @@ public class SpawnParams
 		} else if (posIndex == 2){
 			xPos = RIGHT_LANE_X;
 		}
-		float yPos2 = yPos;
-		float zPos2 = zPos;
-		return new Vector3(xPos, yPos2, zPos2);
+		return new Vector3(xPos, yPos, zPos);
 	}
 	
 	public static Vector3 GetCoinLanePosition(){
@@ -116,9 +114,7 @@ public class SpawnParams
 		} else if (posIndex == 2){
 			xPos = RIGHT_LANE_X;
 		}
-		float yPos2 = GScreen.height * 3;
-		float zPos2 = Z_COIN_VALUE;
-		return new Vector3(xPos, yPos2, zPos2);
+		return new Vector3(xPos, GScreen.height * 3, Z_COIN_VALUE);
 	}
 	
 }
