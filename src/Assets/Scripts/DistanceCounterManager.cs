@@ -19,7 +19,7 @@ public class DistanceCounterManager : MonoBehaviour {
 		gameManager = GameObject.Find(Params.GAME_MANAGER_NAME).GetComponent<GameManager>();
 		
 		distanceText = GetComponentInChildren<tk2dTextMesh>(); 
-		routeCameraManager = GameObject.Find("route_camera").GetComponent<RouteCameraManager>();
+		routeCameraManager = GameObject.Find(Params.ROUTE_CAMERA_NAME).GetComponent<RouteCameraManager>();
 		
 		distance_ = 0;
 		CURRENT_DISTANCE = 0;

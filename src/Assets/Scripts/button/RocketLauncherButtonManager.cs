@@ -5,7 +5,7 @@ public class RocketLauncherButtonManager : AbstractBonusButton {
 	tk2dButton rocketButton;
 	
 	void Awake () {
-		numTextName = "rockets_num";
+		numTextName = Params.ROCKETS_NUM_NAME;
 		
 		base.Awake();
 		

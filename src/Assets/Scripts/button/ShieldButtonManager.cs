@@ -4,7 +4,7 @@ public class ShieldButtonManager : AbstractBonusButton {
 	tk2dButton rocketButton;
 	
 	void Awake () {
-		numTextName = "shields_num";
+		numTextName = Params.SHIELDS_NUM_NAME;
 		
 		base.Awake();
 		

@@ -48,7 +48,7 @@ public class MainMenuController : MonoBehaviour {
 			HideShop();			
 			
 			GameObject mainBack = GameObject.Find(Params.MAIN_BACKGROUND_NAME);
-			mainBack.transform.localPosition = PortingHelper.GetCenterPos(100f);
+			mainBack.transform.localPosition = PortingHelper.GetCenterPos(SpawnParams.Z_BG_MENU_VALUE);
 			GameObject menu = GameObject.Find(Params.MENU_NAME);
 			menu.transform.localPosition = PortingHelper.GetCenterPos(30f);
 			
