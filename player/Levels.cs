@@ -1,5 +1,5 @@
 // Builds each level in code, as Unity's scene files would: only the objects, names, components and
-// field values that the scripts look up or that a job needs, with blank placeholder sprites.
+// field values that the scripts look up or that a run needs, with blank placeholder sprites.
 using UnityEngine;
 
 public static partial class Levels {

@@ -1,16 +1,16 @@
 using UnityEngine;
 
 public class ShieldButtonManager : AbstractBonusButton {
-	tk2dButton rocketButton;
+	tk2dButton shieldButton;
 	
 	void Awake () {
 		numTextName = Params.SHIELDS_NUM_NAME;
 		
 		base.Awake();
 		
-		rocketButton = GetComponentInChildren<tk2dButton>();
+		shieldButton = GetComponentInChildren<tk2dButton>();
 		
-		rocketButton.ButtonDownEvent += new tk2dButton.ButtonHandlerDelegate(ActivateShield);
+		shieldButton.ButtonDownEvent += new tk2dButton.ButtonHandlerDelegate(ActivateShield);
 	}
 	
 	void Start () {
