@@ -122,7 +122,7 @@ namespace UnityEngine {
 			Time.deltaTime = delta;
 			CallAll("Update");
 			foreach (Coroutine co in coroutines.ToArray()) {
-				if (co.owner.destroyed || co.owner.gameObject.destroyed || !co.owner.gameObject.activeSelf) {
+				if (co.done || co.owner.destroyed || co.owner.gameObject.destroyed || !co.owner.gameObject.activeSelf) {
 					coroutines.Remove(co);
 				} else if (co.Due()) {
 					co.Step();

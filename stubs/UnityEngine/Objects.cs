@@ -259,7 +259,11 @@ namespace UnityEngine {
 		}
 
 		public void StopAllCoroutines() {
-			Engine.coroutines.RemoveAll(co => co.owner == this);
+			foreach (Coroutine co in Engine.coroutines) {
+				if (co.owner == this) {
+					co.done = true;
+				}
+			}
 		}
 	}
 
